@@ -1,0 +1,15 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+public partial class webmaster : System.Web.UI.MasterPage {
+    /// <summary>
+    /// The master page does no work on load; content pages set up their own controls.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e) {
+    }
+}
