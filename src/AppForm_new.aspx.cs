@@ -121,7 +121,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                             // The file name is fixed per enrolment, so a new upload overwrites the
                             // previous signature.
                             string filenames = Session["Eno"].ToString() + "SIG.jpg";
-                            File.WriteAllBytes("D:\\APPRENTICESHIP2023D\\" + foldername + "/" + filenames, PhotoFileData);
+                            File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filenames, PhotoFileData);
                             lblmsg.Text = "";
                             ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "showalert", "alert('Signature Succesfully Uploaded.')", true);
                             GetSig();

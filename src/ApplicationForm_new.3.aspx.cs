@@ -592,11 +592,11 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         string filePath = (sender as LinkButton).CommandArgument;
         // The base path ends in a separator, so a sibling folder whose name merely begins with the
         // same text does not pass the StartsWith test.
-        string basePath = Path.GetFullPath(@"D:\APPRENTICESHIP2023D\");
+        string basePath = Path.GetFullPath("D:/APPRENTICESHIP2023D/");
         string fullPath = Path.GetFullPath(filePath);
         // The file is sent only when the resolved path stays inside the base folder. GetFullPath
         // on both sides collapses any ".." segments first, so a CommandArgument such as
-        // "D:\APPRENTICESHIP2023D\..\other.txt" resolves outside the base and the click returns
+        // "D:/APPRENTICESHIP2023D/../other.txt" resolves outside the base and the click returns
         // without writing a response.
         if (!fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
         {
@@ -630,7 +630,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
         // The CommandArgument stored for each file is its full path. DownloadFile relies on this
         // full path to check the base folder.
-        string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim() + "/", fileNameAdd);
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", fileNameAdd);
 
         if (Convert.ToString(filePaths) != "")
         {
@@ -663,7 +663,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             System.IO.Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim());
         }
 
-        string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + lblenrno.Text.Trim() + "/", fileNameAdd);
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim() + "/", fileNameAdd);
 
         if (Convert.ToString(filePaths) != "")
         {
@@ -694,7 +694,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             System.IO.Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim());
         }
 
-        string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim() + "/", fileNameAdd);
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", fileNameAdd);
 
         if (Convert.ToString(filePaths) != "")
         {

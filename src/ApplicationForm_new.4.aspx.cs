@@ -28,7 +28,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         }
         // The search pattern is the full file name without wildcards, so at most one path is
         // returned.
-        string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + lblenrno.Text.Trim() + @"/",
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim() + @"/",
                                 fileName);
 
         if (Convert.ToString(filePaths) != "")
@@ -62,7 +62,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         {
             Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim());
         }
-        string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim() + @"/",
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + @"/",
                                 fileName);
 
         if (Convert.ToString(filePaths) != "")
@@ -87,7 +87,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         {
             Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim());
         }
-        string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + lblenrno.Text.Trim() + @"/",
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim() + @"/",
                                 fileName);
 
         if (Convert.ToString(filePaths) != "")
@@ -107,8 +107,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     private void GetPhoto()
     {
         // Eno is not trimmed here, unlike the view methods. A value with surrounding spaces would
-        // point to a different path. The mix of / and \ is accepted by Windows file APIs.
-        string strPath = "D:\\APPRENTICESHIP2023D\\" + Session["Eno"].ToString() + "/" + Session["Eno"].ToString() + "PHOTO.jpg";
+        // point to a different path.
+        string strPath = "D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString() + "/" + Session["Eno"].ToString() + "PHOTO.jpg";
         if (File.Exists(strPath))
         {
             Byte[] bytes = File.ReadAllBytes(strPath);
@@ -131,7 +131,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     {
         // The enrolment number is trimmed here before building the path, as in the other
         // label-based methods.
-        string strPath = "D:\\APPRENTICESHIP2023D\\" + lblenrno.Text.Trim() + "/" + lblenrno.Text.Trim() + "PHOTO.jpg";
+        string strPath = "D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim() + "/" + lblenrno.Text.Trim() + "PHOTO.jpg";
         if (File.Exists(strPath))
         {
             Byte[] bytes = File.ReadAllBytes(strPath);
@@ -149,7 +149,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     {
         // The signature is read from the same applicant folder. No upload handler shown here
         // writes the SIG.jpg file.
-        string strPath = "D:\\APPRENTICESHIP2023D\\" + Session["Eno"].ToString() + "/" + Session["Eno"].ToString() + "SIG.jpg";
+        string strPath = "D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString() + "/" + Session["Eno"].ToString() + "SIG.jpg";
         if (File.Exists(strPath))
         {
             Byte[] bytes = File.ReadAllBytes(strPath);
@@ -167,7 +167,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     private void GetSig1()
     {
         // The label variant trims the enrolment number, while GetSig does not.
-        string strPath = "D:\\APPRENTICESHIP2023D\\" + lblenrno.Text.Trim() + "/" + lblenrno.Text.Trim() + "SIG.jpg";
+        string strPath = "D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim() + "/" + lblenrno.Text.Trim() + "SIG.jpg";
         if (File.Exists(strPath))
         {
             Byte[] bytes = File.ReadAllBytes(strPath);
@@ -339,7 +339,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 // The name is fixed per applicant and document type. For example, enrolment 1234
                 // gives 1234AGE.pdf, so a new upload overwrites the earlier one instead of adding
                 // a file.
-                File.WriteAllBytes("D:\\APPRENTICESHIP2023D\\" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -448,7 +448,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "EDUCATION.pdf";
-                File.WriteAllBytes("D:\\APPRENTICESHIP2023D\\" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -550,7 +550,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "MARKSHEET.pdf";
-                File.WriteAllBytes("D:\\APPRENTICESHIP2023D\\" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -652,7 +652,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "CASTE.pdf";
-                File.WriteAllBytes("D:\\APPRENTICESHIP2023D\\" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -753,7 +753,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "REGDCERTIFICATE.pdf";
-                File.WriteAllBytes("D:\\APPRENTICESHIP2023D\\" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -855,7 +855,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "ADDRESSPROOF.pdf";
-                File.WriteAllBytes("D:\\APPRENTICESHIP2023D\\" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -969,7 +969,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                             string filename = Session["Eno"].ToString() + "PHOTO.jpg";
                             // This replaces any earlier photo for the same enrolment number.
                             // GetPhoto then reads the file back from this same path.
-                            File.WriteAllBytes("D:\\APPRENTICESHIP2023D\\" + fcheck + "/" + filename, data);
+                            File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
 
                             lblmsg.Text = "";
 

@@ -266,7 +266,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
         // The pattern is the exact file name, so there is at most one match. With no match, the
         // grid binds with no rows.
-        string[] filePaths = Directory.GetFiles("D:\\APPRENTICESHIP2023D\\" + Session["Eno"].ToString().Trim() + "/", filename);
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", filename);
         if (Convert.ToString(filePaths) != "")
         {
             List<ListItem> files = new List<ListItem>();
@@ -306,7 +306,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             Directory.CreateDirectory(@"D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim());
         }
 
-        string[] filePaths = Directory.GetFiles("D:\\APPRENTICESHIP2023D\\" + lblenrno.Text.Trim() + "/", filename);
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim() + "/", filename);
         if (Convert.ToString(filePaths) != "")
         {
             List<ListItem> files = new List<ListItem>();
@@ -341,7 +341,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         }
 
 
-        string[] filePaths = Directory.GetFiles("D:\\APPRENTICESHIP2023D\\" + Session["Eno"].ToString().Trim() + "/", filename);
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", filename);
         if (Convert.ToString(filePaths) != "")
         {
 
@@ -378,7 +378,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             Directory.CreateDirectory(@"D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim());
         }
 
-        string[] filePaths = Directory.GetFiles("D:\\APPRENTICESHIP2023D\\" + lblenrno.Text.Trim() + "/", filename);
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim() + "/", filename);
         if (Convert.ToString(filePaths) != "")
         {
             List<ListItem> files = new List<ListItem>();
@@ -412,7 +412,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         }
 
 
-        string[] filePaths = Directory.GetFiles("D:\\APPRENTICESHIP2023D\\" + Session["Eno"].ToString().Trim() + "/", filename);
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", filename);
         if (Convert.ToString(filePaths) != "")
         {
             List<ListItem> files = new List<ListItem>();
@@ -448,7 +448,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             Directory.CreateDirectory(@"D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim());
         }
 
-        string[] filePaths = Directory.GetFiles("D:\\APPRENTICESHIP2023D\\" + lblenrno.Text.Trim() + "/", filename);
+        string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + lblenrno.Text.Trim() + "/", filename);
         if (Convert.ToString(filePaths) != "")
         {
             List<ListItem> files = new List<ListItem>();

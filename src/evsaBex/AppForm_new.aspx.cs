@@ -45,7 +45,7 @@ namespace evsaBex
             // GetFullPath resolves ".." segments before the prefix check. Only files under the
             // advertisement folder are sent; anything else returns with no output.
             string filePath = Path.GetFullPath((sender as LinkButton).CommandArgument);
-            string baseFolder = Path.GetFullPath("D:\\APPRENTICESHIPADVERTISEMENT\\");
+            string baseFolder = Path.GetFullPath("D:/APPRENTICESHIPADVERTISEMENT/");
             if (!filePath.StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase))
             {
                 return;
@@ -66,7 +66,7 @@ namespace evsaBex
             string filename = "APPRENTICEADVERTISE_2023D.pdf";
 
             // This folder is not created here, so GetFiles throws if it is missing.
-            string[] filePaths = Directory.GetFiles("D:\\APPRENTICESHIPADVERTISEMENT\\" + "/", filename);
+            string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIPADVERTISEMENT/" + "/", filename);
             if (Convert.ToString(filePaths) != "")
             {
                 List<ListItem> files1 = new List<ListItem>();
@@ -87,7 +87,7 @@ namespace evsaBex
         {
             string filename = "Extension_2023A.pdf";
 
-            string[] filePaths = Directory.GetFiles("D:\\APPRENTICESHIPADVERTISEMENT\\" + "/", filename);
+            string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIPADVERTISEMENT/" + "/", filename);
             if (Convert.ToString(filePaths) != "")
             {
                 List<ListItem> files1 = new List<ListItem>();

@@ -60,7 +60,7 @@ namespace evsaBex
             }
             // The search pattern is an exact file name with no wildcard, so the array holds either
             // zero or one path.
-            string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim() + "/", eachfile);
+            string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", eachfile);
             if (Convert.ToString(filePaths) != "")
             {
                 List<ListItem> files = new List<ListItem>();
@@ -82,7 +82,7 @@ namespace evsaBex
             {
                 Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim());
             }
-            string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim() + "/", eachfile);
+            string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", eachfile);
             if (Convert.ToString(filePaths) != "")
             {
                 List<ListItem> files = new List<ListItem>();
@@ -102,7 +102,7 @@ namespace evsaBex
             {
                 Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim());
             }
-            string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim() + "/", eachfile);
+            string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", eachfile);
             if (Convert.ToString(filePaths) != "")
             {
                 List<ListItem> files = new List<ListItem>();
@@ -122,7 +122,7 @@ namespace evsaBex
             {
                 Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim());
             }
-            string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim() + "/", eachfile);
+            string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", eachfile);
             if (Convert.ToString(filePaths) != "")
             {
                 List<ListItem> files = new List<ListItem>();
@@ -142,7 +142,7 @@ namespace evsaBex
             {
                 Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim());
             }
-            string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim() + "/", eachfile);
+            string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", eachfile);
             if (Convert.ToString(filePaths) != "")
             {
                 List<ListItem> files = new List<ListItem>();
@@ -163,7 +163,7 @@ namespace evsaBex
         protected void DownloadFile(object sender, EventArgs e)
         {
             string filePath = (sender as LinkButton).CommandArgument;
-            string applicantFolder = @"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim();
+            string applicantFolder = "D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim();
             // A path outside this applicant's folder ends the handler silently, with no file sent
             // and no message set.
             if (!IsInsideFolder(filePath, applicantFolder))
@@ -205,7 +205,7 @@ namespace evsaBex
             {
                 Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim());
             }
-            string[] filePaths = Directory.GetFiles(@"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString().Trim() + "/", eachfile);
+            string[] filePaths = Directory.GetFiles("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString().Trim() + "/", eachfile);
             if (Convert.ToString(filePaths) != "")
             {
                 List<ListItem> files = new List<ListItem>();
@@ -419,7 +419,7 @@ namespace evsaBex
         /// </summary>
         private void GetPhoto()
         {
-            string filepath = @"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString()+"/"+ Session["Eno"].ToString() + "PHOTO.jpg";
+            string filepath = "D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString()+"/"+ Session["Eno"].ToString() + "PHOTO.jpg";
             if (System.IO.File.Exists(filepath))
             {
                 //Let's convert the file into bytes and build our imageurl to be binded
@@ -441,7 +441,7 @@ namespace evsaBex
         /// </summary>
         private void GetSig()
         {
-            string filepath = @"D:\APPRENTICESHIP2023D\" + Session["Eno"].ToString() + "/" + Session["Eno"].ToString() + "SIG.jpg";
+            string filepath = "D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString() + "/" + Session["Eno"].ToString() + "SIG.jpg";
             if (System.IO.File.Exists(filepath))
             {
                 //Let's convert the file into bytes and build our imageurl to be binded

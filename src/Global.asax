@@ -1,0 +1,1 @@
+<%@ Application Codebehind="ApprenticeTrainee/Global.asax.cs" Inherits="ApprenticeTrainee.Global" Language="C#" %>
