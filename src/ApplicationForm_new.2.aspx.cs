@@ -322,10 +322,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
     public void get_IP_Address()
     {
-        string strHostName = Dns.GetHostName();
-        // Index 1 of the host's own address list is used, so the host must resolve to at least two
-        // addresses or GetValue throws. This is the server's address, not the browser's.
-        string clientIPAddress = Dns.GetHostAddresses(strHostName).GetValue(1).ToString();
+        string clientIPAddress = Request.UserHostAddress;
         lblIPAddress.Text = clientIPAddress;
     }
 
