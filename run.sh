@@ -27,14 +27,14 @@ prepare() {
     rm -rf "$RUN"
     mkdir -p "$RUN/D:/APPRENTICESHIPADVERTISEMENT" "$RUN/D:/APPRENTICESHIP2023D" "$RUN/log" "$RUN/pg" "$RUN/pgsock"
     cp data/*.pdf "$RUN/D:/APPRENTICESHIPADVERTISEMENT/"
-    dotnet build src/ApprenticeTrainee.csproj -nologo -v q
+    dotnet build src/ApprenticeTrainee.csproj -nologo -v q | grep -E "error|Build succeeded" || true
     dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q -o "$RUN/sqlserver"
 }
 
 start_database() {
     chown postgres "$RUN/pg" "$RUN/pgsock"
     su postgres -c "$PGBIN/initdb -D '$RUN/pg' -U postgres --auth-local=trust --auth-host=scram-sha-256" >/dev/null
-    su postgres -c "$PGBIN/pg_ctl -D '$RUN/pg' -l '$RUN/log/postgres.log' -w -o \"-p $PGPORT -k '$RUN/pgsock' -c listen_addresses=127.0.0.1\" start" >/dev/null
+    su postgres -c "$PGBIN/pg_ctl -D '$RUN/pg' -l '$RUN/pg/postgres.log' -w -o \"-p $PGPORT -k '$RUN/pgsock' -c listen_addresses=127.0.0.1\" start" >/dev/null
     psql -q -h "$RUN/pgsock" -p $PGPORT -U postgres -c "CREATE ROLE apprentice LOGIN PASSWORD 'apprentice'" -c "CREATE DATABASE apprentice OWNER apprentice"
     psql -q -h 127.0.0.1 -p $PGPORT -U apprentice -d apprentice -v ON_ERROR_STOP=1 -f db/schema.sql -f db/seed.sql
 }

@@ -255,6 +255,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             catch
             {
                 lblErrMsg.Text = "Date and Month combination is not correct!";
+                MultiView1.ActiveViewIndex = 2;
             }
             if (flag == 1)
             {

@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ApplicationForm_new.aspx.cs" Inherits="ApplicationForm_new" %>
+<%@ Register TagPrefix="at" Namespace="ApprenticeTrainee" Assembly="ApprenticeTrainee" %>
 
 <!DOCTYPE html>
 <html>
@@ -8,7 +9,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
-        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <at:PageScriptManager ID="ScriptManager1" runat="server" />
         <h1><asp:Label ID="lblBennarHeading" runat="server" Text="Online Application for Engagement of Apprentice Trainees" /></h1>
         <h2><asp:Label ID="lblHeading" runat="server" Text="Advertisement No. AT/2023D" /></h2>
         <div id="CO" runat="server">
