@@ -175,8 +175,8 @@ namespace evsaBex
             // the download name.
             Response.AppendHeader("Content-Disposition", "attachment; filename=\"" + Path.GetFileName(filePath) + "\"");
             Response.WriteFile(filePath);
-            // CompleteRequest skips the remaining pipeline events after the file has been written.
-            HttpContext.Current.ApplicationInstance.CompleteRequest();
+            // Ends the response so no page markup follows the file bytes.
+            Response.End();
         }
         /// <summary>
         /// Returns true only when filePath resolves to a location under folder. Empty or null paths

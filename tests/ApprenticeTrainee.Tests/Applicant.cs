@@ -66,3 +66,22 @@ public static class Education
         return browser.Click(page, "btnSAVENEXT2", answers.Length > 0 ? answers : Welder);
     }
 }
+
+public static class Documents
+{
+    public static readonly byte[] Pdf = File.ReadAllBytes(Path.Combine(Repository.Root, "data", "APPRENTICEADVERTISE_2023D.pdf"));
+    public static readonly byte[] Jpeg = { 0xFF, 0xD8, 0xFF, 0xE0, 0x00, 0x10, 0x4A, 0x46, 0x49, 0x46, 0x00, 0x01, 0x01, 0x00, 0x00, 0x01, 0x00, 0x01, 0x00, 0x00, 0xFF, 0xD9 };
+
+    /// <summary>Takes a new applicant through every step and submits; answers the submitted page.</summary>
+    public static WebPage Complete(Browser browser, string mobile)
+    {
+        var page = Education.Save(browser, PersonalDetails.Save(browser, Applicant.SignIn(browser, mobile)));
+        foreach (var name in new[] { "Age", "Education", "Marksheet", "RegdCertificate", "AddressProof" })
+            page = browser.Upload(page, "FU" + name, name + ".pdf", Pdf, "btn" + name);
+        page = browser.Upload(page, "FUPhoto", "photo.jpg", Jpeg, "btnPhoto");
+        page = browser.Upload(page, "FUSignature", "sign.jpg", Jpeg, "btnSignature");
+        page = browser.Click(browser.Fire(page, "rbDeclare", ("rbDeclare", "Y")), "btnCR");
+        Assert.Contains("submitted", page.Alerts.Single());
+        return page;
+    }
+}

@@ -15,6 +15,10 @@ public class EducationTests
         Assert.Null(page.Attribute("ddlSchool", "disabled"));
         Assert.Contains("1", page.Options("ddlSchool"));
         Assert.Contains("Township Higher Secondary School", page.Options("ddlUniversityHSLC"));
+        page = browser.Fire(page, "ddlUniversityHSLC", ("ddlUniversityHSLC", "Township Higher Secondary School"));
+        page = browser.Fire(page, "ddlQualDetailsITI", ("ddlQualDetailsITI", "ITI-Fitter"));
+        page = browser.Fire(page, "ddlQualDetailsDegree", ("ddlQualDetailsDegree", "Graduate"));
+        Assert.Equal("Graduate", page.Value("ddlQualDetailsDegree"));
 
         page = browser.Fire(page, "ddlStudy", ("ddlStudy", "No"));
         Assert.False(page.Has("ddlUniversityHSLC"));
