@@ -8,6 +8,9 @@ ROOT=$PWD
 RUN=$ROOT/.run
 PGBIN=/usr/lib/postgresql/15/bin
 PGPORT=55432
+# The postgres user and nginx's workers must reach their folders, wherever the checkout lies.
+PGRUN=/tmp/apprentice-postgres
+NGINXTMP=/tmp/apprentice-nginx
 export PGPASSWORD=apprentice
 MODE=${1:-start}
 PIDS=()
@@ -24,18 +27,18 @@ install_packages() {
 
 prepare() {
     stop_all
-    rm -rf "$RUN"
-    mkdir -p "$RUN/D:/APPRENTICESHIPADVERTISEMENT" "$RUN/D:/APPRENTICESHIP2023D" "$RUN/log" "$RUN/pg" "$RUN/pgsock"
+    rm -rf "$RUN" "$PGRUN" "$NGINXTMP"
+    mkdir -p "$RUN/D:/APPRENTICESHIPADVERTISEMENT" "$RUN/D:/APPRENTICESHIP2023D" "$RUN/log" "$PGRUN/data" "$NGINXTMP"
     cp data/*.pdf "$RUN/D:/APPRENTICESHIPADVERTISEMENT/"
     dotnet build src/ApprenticeTrainee.csproj -nologo -v q | grep -E "error|Build succeeded" || true
     dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q -o "$RUN/sqlserver"
 }
 
 start_database() {
-    chown postgres "$RUN/pg" "$RUN/pgsock"
-    su postgres -c "$PGBIN/initdb -D '$RUN/pg' -U postgres --auth-local=trust --auth-host=scram-sha-256" >/dev/null
-    su postgres -c "$PGBIN/pg_ctl -D '$RUN/pg' -l '$RUN/pg/postgres.log' -w -o \"-p $PGPORT -k '$RUN/pgsock' -c listen_addresses=127.0.0.1\" start" >/dev/null
-    psql -q -h "$RUN/pgsock" -p $PGPORT -U postgres -c "CREATE ROLE apprentice LOGIN PASSWORD 'apprentice'" -c "CREATE DATABASE apprentice OWNER apprentice"
+    chown -R postgres "$PGRUN"
+    su postgres -c "$PGBIN/initdb -D $PGRUN/data -U postgres --auth-local=trust --auth-host=scram-sha-256" >/dev/null
+    su postgres -c "$PGBIN/pg_ctl -D $PGRUN/data -l $PGRUN/postgres.log -w -o '-p $PGPORT -k $PGRUN -c listen_addresses=127.0.0.1' start" >/dev/null
+    psql -q -h "$PGRUN" -p $PGPORT -U postgres -c "CREATE ROLE apprentice LOGIN PASSWORD 'apprentice'" -c "CREATE DATABASE apprentice OWNER apprentice"
     psql -q -h 127.0.0.1 -p $PGPORT -U apprentice -d apprentice -v ON_ERROR_STOP=1 -f db/schema.sql -f db/seed.sql
 }
 
@@ -54,11 +57,11 @@ error_log $RUN/log/nginx.log;
 events { worker_connections 256; }
 http {
     access_log off;
-    client_body_temp_path $RUN/nginx-body;
-    fastcgi_temp_path $RUN/nginx-fastcgi;
-    proxy_temp_path $RUN/nginx-proxy;
-    uwsgi_temp_path $RUN/nginx-uwsgi;
-    scgi_temp_path $RUN/nginx-scgi;
+    client_body_temp_path $NGINXTMP/body;
+    fastcgi_temp_path $NGINXTMP/fastcgi;
+    proxy_temp_path $NGINXTMP/proxy;
+    uwsgi_temp_path $NGINXTMP/uwsgi;
+    scgi_temp_path $NGINXTMP/scgi;
     client_max_body_size 4m;
     server {
         listen 127.0.0.1:8080;
@@ -96,7 +99,7 @@ EOF
 stop_all() {
     [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
     for pid in "${PIDS[@]}"; do kill "$pid" 2>/dev/null || true; done
-    [ -f "$RUN/pg/postmaster.pid" ] && su postgres -c "$PGBIN/pg_ctl -D '$RUN/pg' -m fast stop" >/dev/null 2>&1 || true
+    [ -f "$PGRUN/data/postmaster.pid" ] && su postgres -c "$PGBIN/pg_ctl -D $PGRUN/data -m fast stop" >/dev/null 2>&1 || true
     PIDS=()
 }
 

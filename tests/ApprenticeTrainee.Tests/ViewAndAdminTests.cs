@@ -61,7 +61,7 @@ public class ViewAndAdminTests
 
         var refused = AdminSignIn(browser, Db.NewMobile());
         Assert.Equal("AdminLogin.aspx", refused.Path);
-        Assert.NotEmpty(refused.Alerts.Single());
+        Assert.Contains("not authorised", refused.Alerts.Single());
         Assert.Equal("AppForm_new.aspx", browser.Get("EnrollmentNoEntry.aspx").Path);
     }
 
