@@ -16,10 +16,15 @@ public static class Applicant
     {
         var page = OpenForm(browser, userButton);
         page = browser.Click(page, "btnSendOTP", ("txtEmail", mobile + "@example.com"), ("txtMobile", mobile));
-        string otp = Db.LatestOtp(mobile);
+        return Proceed(browser, page, mobile);
+    }
+
+    /// <summary>Proceeds with the mobile's latest OTP, reading a new captcha while the page says it was wrong.</summary>
+    public static WebPage Proceed(Browser browser, WebPage page, string mobile)
+    {
         for (int attempt = 0; ; attempt++)
         {
-            var next = browser.Click(page, "btnProceed", ("txtOTP", otp), ("txtCaptcha", browser.SolveCaptcha(page)));
+            var next = browser.Click(page, "btnProceed", ("txtOTP", Db.LatestOtp(mobile)), ("txtCaptcha", browser.SolveCaptcha(page)));
             if (!next.Alerts.Contains("Invallid Captcha.Please Check Again..!!") || attempt == 5) return next;
             page = next;
         }

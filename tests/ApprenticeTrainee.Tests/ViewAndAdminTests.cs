@@ -10,12 +10,7 @@ public class ViewAndAdminTests
     static WebPage AdminSignIn(Browser browser, string mobile)
     {
         var page = browser.Click(browser.Get("AdminLogin.aspx"), "btnSendOTP", ("txtMobile", mobile), ("txtEmail", "admin@example.com"));
-        for (int attempt = 0; ; attempt++)
-        {
-            var next = browser.Click(page, "btnProceed", ("txtOTP", Db.LatestOtp(mobile)), ("txtCaptcha", browser.SolveCaptcha(page)));
-            if (!next.Alerts.Contains("Invallid Captcha.Please Check Again..!!") || attempt == 5) return next;
-            page = next;
-        }
+        return Applicant.Proceed(browser, page, mobile);
     }
 
     static string NewAdministrator()
