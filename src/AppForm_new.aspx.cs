@@ -241,9 +241,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 if (txtMobile.Text.Trim() != "")
                 {
 
-                    // Ten or more characters pass. The @MobileNo parameter has size 10, so
-                    // anything longer is cut to its first 10 characters when sent.
-                    if (txtMobile.Text.Trim().Length >= 10)
+                    // Exactly ten characters pass, the size of the @MobileNo parameter.
+                    if (txtMobile.Text.Trim().Length == 10)
                     {
                         string mb = txtMobile.Text.Trim();
                         string generator = GenerateOtp();
@@ -355,7 +354,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 if (txtMobile.Text.Trim() != "")
                 {
                     
-                    if (txtMobile.Text.Trim().Length >= 10)
+                    if (txtMobile.Text.Trim().Length == 10)
                     {
                         string mb = txtMobile.Text;
                         string generator = GenerateOtp();
@@ -461,11 +460,11 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             }
             else
             {
-                txtOTP.Attributes.Add("enabled", "enabled");
-                btnSendOTP.Attributes.Add("enabled", "enabled");
-                btnResendOTP.Attributes.Add("enabled", "enabled");
-                btnProceed.Attributes.Add("enabled", "enabled");
-                txtCaptcha.Attributes.Add("enabled", "enabled");
+                txtOTP.Attributes.Remove("disabled");
+                btnSendOTP.Attributes.Remove("disabled");
+                btnResendOTP.Attributes.Remove("disabled");
+                btnProceed.Attributes.Remove("disabled");
+                txtCaptcha.Attributes.Remove("disabled");
             }
         }
 
@@ -495,9 +494,9 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         else
         {
             string captchaval = txtCaptcha.Text.Trim();
-            // The comparison is exact and case-sensitive after trimming the input. If the captcha
-            // session value is missing, ToString throws before any check is made.
-            if (captchaval != Session["LoyatyMathCaptcha"].ToString())
+            // The comparison is exact and case-sensitive after trimming the input. A missing
+            // captcha session value is refused like a wrong answer.
+            if (Session["LoyatyMathCaptcha"] == null || captchaval != Session["LoyatyMathCaptcha"].ToString())
             {
                 ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + "Invallid Captcha.Please Check Again..!!" + "')", true);
 

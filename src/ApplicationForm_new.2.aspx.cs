@@ -84,6 +84,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     {
         MultiView1.ActiveViewIndex = 2;
         btnLogin.BackColor = Color.Orange;
+        btnSignin.BackColor = Color.Orange;
         btnPerInfo.BackColor = Color.Green;
         btnEduDetails.BackColor = Color.Orange;
         btnDocUpload.BackColor = Color.Orange;
@@ -398,9 +399,16 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             MultiView1.ActiveViewIndex = 2;
             return;
         }
+        // An impossible date such as 31 Feb leaves lblDoB and the age labels empty.
+        if (lblDoB.Text == "")
+        {
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "showalert", "alert('Date and Month combination is not correct!')", true);
+            MultiView1.ActiveViewIndex = 2;
+            return;
+        }
         // The age limits read the age back from the label text, so GetAgeInYearMonth must have run
-        // first; lblYears needs at least two characters here or Substring throws. For "25 Years "
-        // this yields "25", and for "7 Years " it yields "7 ", which Convert.ToInt32 accepts.
+        // first. For "25 Years " this yields "25", and for "7 Years " it yields "7 ", which
+        // Convert.ToInt32 accepts.
         String yrs = lblYears.Text.Substring(0, 2);
         // Only the first character of the months and days labels is taken, so "11 Months " gives 1
         // and "16 Days." gives 1.
@@ -522,8 +530,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         cmd1.Parameters.Add(new SqlParameter("@Advertisement_no", SqlDbType.VarChar, 100));
         cmd1.Parameters["@Advertisement_no"].Value = "AT/2023D";
         cmd1.Parameters.Add(new SqlParameter("@error_msg", SqlDbType.VarChar, 300));
-        // The procedure reports its outcome through @error_msg. A non-empty message is what moves
-        // the form on to the education step in the finally block below.
+        // The procedure reports its outcome through @error_msg. A non-empty message from it is what
+        // moves the form on to the education step in the finally block below.
         cmd1.Parameters["@error_msg"].Direction = ParameterDirection.Output;
         cmd1.Parameters.Add(new SqlParameter("@EnrollmentNumber", SqlDbType.Int));
         cmd1.Parameters["@EnrollmentNumber"].Direction = ParameterDirection.Output;
@@ -551,9 +559,9 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         finally
         {
             con1.Close();
-            // An empty message after the call, including any run where the SqlException path did
-            // not set one, keeps the user on the personal-info view.
-            if (lblSubmitMessage.Text.Trim().Length != 0)
+            // An empty message after the call, or the error text set by the SqlException path,
+            // keeps the user on the personal-info view.
+            if (lblSubmitMessage.Text.Trim().Length != 0 && !lblSubmitMessage.Text.StartsWith("Insert Error:"))
             {
                 MultiView1.ActiveViewIndex = 3;
                 btnLogin.BackColor = Color.Orange;

@@ -14,7 +14,7 @@ using System.Web.UI.HtmlControls;
 public partial class ApplicationForm_new : System.Web.UI.Page
 
 {
-    private void Save_Qualifications()
+    private bool Save_Qualifications()
     {
         SqlConnection cn3 = new SqlConnection(connectionString1);
         SqlCommand cmd3 = new SqlCommand("SP_ApprenticeTrainee_AddQualificationDetails", cn3);
@@ -44,7 +44,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         cmd3.Parameters["@QualDetailsHSLC"].Value = txtQualDetailsHSLC.Text;
         // A blank percentage or year is sent as "0" instead of DBNull, so the stored procedure
         // receives zero for qualifications that were not entered. Non-blank text is converted to
-        // Float or Int at execution, and text that is not a number raises an error then.
+        // Float or Int at execution, and text that is not a number fails there with a
+        // FormatException, which is reported like a database error.
         if (txtPerMarksHSLC.Text == "")
         {
             cmd3.Parameters.Add(new SqlParameter("@PerMarkHSLC", SqlDbType.Float));
@@ -184,22 +185,27 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         {
             cmd3.ExecuteNonQuery();
             lblSubmitMessage.Text = cmd3.Parameters["@error_msg"].Value.ToString();
-            // The message is placed inside single quotes in the alert script. An apostrophe in
-            // @error_msg ends the string early and the alert does not run.
-            this.Page.ClientScript.RegisterStartupScript(this.GetType(), "msgbox", "alert('" + lblSubmitMessage.Text + "')", true);
-
+            // The JavaScript encoding stops quotes in the message from breaking the alert script.
+            this.Page.ClientScript.RegisterStartupScript(this.GetType(), "msgbox", "alert('" + HttpUtility.JavaScriptStringEncode(lblSubmitMessage.Text) + "')", true);
+            return true;
         }
         catch (SqlException se)
         {
 
-            // Only SqlException is caught here. A conversion failure on a parameter value, or an
-            // exception from Open, which runs outside the try, propagates to the caller.
+            // An exception from Open, which runs outside the try, propagates to the caller.
             lblSubmitMessage.Text = "Insert Error:" + se.Message;
+        }
+        catch (FormatException fe)
+        {
+            lblSubmitMessage.Text = "Insert Error:" + fe.Message;
         }
         finally
         {
             cn3.Close();
         }
+        // lblSubmitMessage sits on the personal-info view, so a failed save is shown as an alert.
+        this.Page.ClientScript.RegisterStartupScript(this.GetType(), "msgbox", "alert('" + HttpUtility.JavaScriptStringEncode(lblSubmitMessage.Text) + "')", true);
+        return false;
     }
     /// <summary>
     /// Changing the gender selection returns the form to view 2, the personal details view.
@@ -248,7 +254,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
             MultiView1.ActiveViewIndex = 3;
         }
-        else if (Convert.ToInt32(ddlYYYY.SelectedValue) + 15 > Convert.ToInt32(txtYrPassHSLC.Text.Trim()))
+        else if (!int.TryParse(txtYrPassHSLC.Text.Trim(), out int yrPassHSLC) || Convert.ToInt32(ddlYYYY.SelectedValue) + 15 > yrPassHSLC)
         {
             ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "showalert", "alert('Please Check HSLC Passing Year')", true);
 
@@ -401,10 +407,10 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             else
             {
                 // The years only need to be non-decreasing: HSSLC in the same year as HSLC is
-                // accepted, and an earlier HSSLC year is rejected.
+                // accepted, and an earlier or non-numeric HSSLC year is rejected.
                 if ((txtYrPassHSLC.Text != "") && (txtYrPassHSSLC.Text != ""))
                 {
-                    if (Convert.ToInt32(txtYrPassHSLC.Text.Trim()) > Convert.ToInt32(txtYrPassHSSLC.Text.Trim()))
+                    if (!int.TryParse(txtYrPassHSSLC.Text.Trim(), out int yrPassHSSLC) || Convert.ToInt32(txtYrPassHSLC.Text.Trim()) > yrPassHSSLC)
                     {
                         ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "showalert", "alert('Please Enter HSSLC Year of Passing Greater Year Than HSLC')", true);
 
@@ -439,7 +445,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     // future-year check.
                     if ((txtYrPassDegree.Text != "")&&(txtYrPassHSSLC.Text.Trim() != ""))
                     {
-                        if (Convert.ToInt32(txtYrPassHSSLC.Text.Trim()) > Convert.ToInt32(txtYrPassDegree.Text.Trim()))
+                        if (!int.TryParse(txtYrPassDegree.Text.Trim(), out int yrPassDegree) || Convert.ToInt32(txtYrPassHSSLC.Text.Trim()) > yrPassDegree)
                         {
                             ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "showalert", "alert('Please Enter Essential Qualification Year of Passing Greater Year Than HSSLC')", true);
 
@@ -525,10 +531,13 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
                         }
 
-                        // The save runs before the view switch. A SqlException inside
-                        // Save_Qualifications is caught there and written to lblSubmitMessage, so
-                        // the page still moves to the upload view after a failed save.
-                        Save_Qualifications();
+                        // The save runs before the view switch. A failed save is reported by
+                        // Save_Qualifications and keeps the education view.
+                        if (!Save_Qualifications())
+                        {
+                            MultiView1.ActiveViewIndex = 3;
+                            return;
+                        }
 
 
                         MultiView1.ActiveViewIndex = 4;
@@ -539,8 +548,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                         btnDocUpload.BackColor = System.Drawing.Color.Green;
 
                         // The uploaded-file lists are built only for a session enrolment number.
-                        // Session["Eno"] must be non-null here, or ToString throws.
-                        if (Session["Eno"].ToString().Trim() != "")
+                        if (Convert.ToString(Session["Eno"]).Trim() != "")
                         {
                             ViewAge();
                             ViewEducation();
@@ -602,7 +610,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         {
             return;
         }
-        Response.ContentType = ContentType;
+        Response.ContentType = "application/pdf";
         Response.AppendHeader("Content-Disposition", "attachment; filename=" + Path.GetFileName(fullPath));
         Response.WriteFile(fullPath);
         // Response.End stops the page here so that no page markup is appended after the file

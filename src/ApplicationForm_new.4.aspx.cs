@@ -347,6 +347,10 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 // only the first script registered under a given type and key, so later ones in
                 // the same request are dropped.
                 ScriptManager.RegisterClientScriptBlock(Page, Page.GetType(), "showalert", "alert('Age Proof Successfully Uploaded.')", true);
+                // Type is a page field read by UpdateUploadStatus, so it must be assigned before
+                // that call, which records only a saved file.
+                Type = "AGE";
+                UpdateUploadStatus();
             }
             else
             {
@@ -356,11 +360,6 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             // is already on disk.
             ViewAge();
 
-
-            // Type is a page field read by UpdateUploadStatus, so it must be assigned before that
-            // call. Here the call runs after the if/else, whether or not a file was saved.
-            Type = "AGE";
-            UpdateUploadStatus();
 
             MultiView1.ActiveViewIndex = 4;
         }
@@ -453,17 +452,15 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 lblmsg.Text = "";
 
                 ScriptManager.RegisterClientScriptBlock(Page, Page.GetType(), "showalert", "alert('Education Qualification Certificate Successfully Uploaded.')", true);
+                Type = "EDUCATION";
+                UpdateUploadStatus();
             }
             else
             {
                 ScriptManager.RegisterClientScriptBlock(Page, Page.GetType(), "showalert", "alert('No files selected to Upload.')", true);
             }
-            // As with Age, the grid refresh and status update follow the if/else and run even
-            // without a new file.
+            // As with Age, the grid refresh follows the if/else and runs even without a new file.
             ViewEducation();
-
-            Type = "EDUCATION";
-            UpdateUploadStatus();
 
             MultiView1.ActiveViewIndex = 4;
         }

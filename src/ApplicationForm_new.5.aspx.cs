@@ -137,7 +137,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                                                 // The procedure's message is shown whether the
                                                 // submit succeeded or not. Success is decided only
                                                 // by @success below.
-                                                ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + msg.Value.ToString() + "')", true);
+                                                ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + HttpUtility.JavaScriptStringEncode(msg.Value.ToString()) + "')", true);
                                                 MultiView1.ActiveViewIndex = 4;// for activating multiview1 tabs
 
                                                 // A value of 1 locks the application. All upload
@@ -701,8 +701,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     protected void btnBACK2_Click(object sender, EventArgs e)
     {
         MultiView1.ActiveViewIndex = 2;
-        txtAddressCorresMobileNo.Text = Session["MobileNoLogin"].ToString();
-        txtEmailID.Text = Session["EmailId"].ToString();
+        txtAddressCorresMobileNo.Text = Convert.ToString(Session["MobileNoLogin"]);
+        txtEmailID.Text = Convert.ToString(Session["EmailId"]);
         btnLogin.BackColor = System.Drawing.Color.Orange;
         btnSignin.BackColor = System.Drawing.Color.Orange;
         btnPerInfo.BackColor = System.Drawing.Color.Green;

@@ -205,9 +205,9 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
             }
         }
-        catch (SqlException)
+        catch (SqlException ex)
         {
-
+            ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
         finally
         {

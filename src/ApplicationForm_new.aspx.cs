@@ -598,8 +598,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         {
             conn.Open();
             SqlDataReader dr = cmd.ExecuteReader();
-            // With no rows only the placeholder remains. A SqlException is swallowed, so the list
-            // may also be left partly filled.
+            // With no rows only the placeholder remains. A SqlException is shown in lblmsg, and the
+            // list may be left partly filled.
             if (dr.HasRows)
             {
                 while (dr.Read())
@@ -612,8 +612,9 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 dr.Close();
             }
         }
-        catch (SqlException)
+        catch (SqlException ex)
         {
+            lblmsg.Text = ex.Message;
         }
         finally
         {
@@ -660,9 +661,9 @@ public partial class ApplicationForm_new : System.Web.UI.Page
             }
 
         }
-        catch (SqlException)
+        catch (SqlException ex)
         {
-
+            ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
         finally
         {

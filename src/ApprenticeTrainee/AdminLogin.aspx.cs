@@ -63,7 +63,7 @@ namespace ApprenticeTrainee
                 {
                     if (!txtMobile.Text.Trim().Equals(""))
                     {
-                        if (txtMobile.MaxLength >= 10)
+                        if (txtMobile.Text.Trim().Length == 10)
                         {
                             string MNO = txtMobile.Text.Trim();
                             string OTP = GenerateOTP();
@@ -152,7 +152,7 @@ namespace ApprenticeTrainee
                 {
                     if (!txtMobile.Text.Trim().Equals(""))
                     {
-                        if (txtMobile.MaxLength >= 10)
+                        if (txtMobile.Text.Trim().Length == 10)
                         {
                             string MNO = txtMobile.Text;
                             string OTP = GenerateOTP();
@@ -190,7 +190,7 @@ namespace ApprenticeTrainee
             else
             {
                 string CText = txtCaptcha.Text.Trim();
-                if (CText != Session["LoyatyMathCaptcha"].ToString())
+                if (Session["LoyatyMathCaptcha"] == null || CText != Session["LoyatyMathCaptcha"].ToString())
                 {
                     ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('Invallid Captcha.Please Check Again..!!')", true);
                     return;
@@ -223,7 +223,10 @@ namespace ApprenticeTrainee
                             {
                                 Response.Write("<script>alert('Session has been expired.Now page will be redirect to Login Page');  location.href='AdminLogin.aspx'; </script>");
                             }
-                             Response.Redirect("EnrollmentNoEntry.aspx");
+                            else
+                            {
+                                Response.Redirect("EnrollmentNoEntry.aspx");
+                            }
 
                         }
                         else if (System.Convert.ToInt32(psuccess.Value.ToString()) == 2)

@@ -67,10 +67,16 @@ namespace ApprenticeTrainee
             else
             {
                 Session["Eno"] = txtEnrollmentNo.Text.Trim();
+                int enrollmentNo;
+                if (!int.TryParse(Session["Eno"].ToString(), out enrollmentNo))
+                {
+                    ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('Enrollment No Not Found')", true);
+                    return;
+                }
                 SqlCommand cmd = new SqlCommand("CheckEnrollmentNo", con);
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.Parameters.Add("@Type", SqlDbType.Int).Value = "1";
-                cmd.Parameters.Add("@EnrollmentNo", SqlDbType.Int).Value = System.Convert.ToInt32(Session["Eno"].ToString());
+                cmd.Parameters.Add("@EnrollmentNo", SqlDbType.Int).Value = enrollmentNo;
                 SqlParameter psuccess = cmd.Parameters.Add("@Success", SqlDbType.Int);
                 psuccess.Direction = ParameterDirection.Output;
                 try
@@ -91,7 +97,7 @@ namespace ApprenticeTrainee
                 }
                 catch (SqlException ex)
                 {
-
+                    ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
                 }
                 finally
                 {

@@ -50,7 +50,7 @@ namespace evsaBex
             {
                 return;
             }
-            Response.ContentType = ContentType;
+            Response.ContentType = "application/pdf";
             Response.AppendHeader("Content-Disposition", "attachment; filename=" + Path.GetFileName(filePath));
             Response.WriteFile(filePath);
             // Ends the response so no page markup follows the file bytes.

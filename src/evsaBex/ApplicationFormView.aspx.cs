@@ -33,13 +33,15 @@ namespace evsaBex
                 GetPhoto();
                 GetSig();
                 // These run after the database reads. Each one that binds its grid clears lblmsg,
-                // which also removes any SQL error message set above.
+                // so any SQL error message set above is put back afterwards.
+                string dbError = lblmsg.Text;
                 ViewAge();
                 ViewEducation();
                 ViewCaste();
                 ViewRegdCertificate();
                 ViewAddressProof();
                 ViewMarksheet();
+                lblmsg.Text = dbError;
                 // Print stamp uses the server's local clock in day-month-year, 24-hour form.
                 Label5.Text = DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss");
             }
@@ -170,7 +172,7 @@ namespace evsaBex
             {
                 return;
             }
-            Response.ContentType = ContentType;
+            Response.ContentType = "application/pdf";
             // Only the file name goes into the header, so the server folder layout stays out of
             // the download name.
             Response.AppendHeader("Content-Disposition", "attachment; filename=\"" + Path.GetFileName(filePath) + "\"");

@@ -61,6 +61,8 @@ public class DocumentTests
         string mobile = Db.NewMobile();
         var page = DocumentsStep(browser, mobile);
         Assert.Equal("No files selected to Upload.", browser.Click(page, "btnMarksheet").Alerts.Single());
+        Assert.Equal("No files selected to Upload.", browser.Click(page, "btnAge").Alerts.Single());
+        Assert.Equal("No files selected to Upload.", browser.Click(page, "btnEducation").Alerts.Single());
         var big = Pdf.Concat(Enumerable.Repeat((byte)' ', 100001 - Pdf.Length)).ToArray();
         Assert.Equal("Max upload file size is 100 Kb", browser.Upload(page, "FUMarksheet", "marks.pdf", big, "btnMarksheet").Alerts.Single());
         Assert.Equal("Please Upload PDF Only", browser.Upload(page, "FUMarksheet", "marks.pdf", Jpeg, "btnMarksheet").Alerts.Single());

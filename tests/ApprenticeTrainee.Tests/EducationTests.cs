@@ -42,10 +42,13 @@ public class EducationTests
         var no = browser.Fire(page, "ddlStudy", ("ddlStudy", "No"));
         Assert.Equal("Please Enter University/Institute/Board Against HSLC", Alert(no, ("txtUniversityHSLC", "")));
         Assert.Equal("Please Check HSLC Passing Year", Alert(no, ("txtYrPassHSLC", "2014")));
+        Assert.Equal("Please Check HSLC Passing Year", Alert(no, ("txtYrPassHSLC", "20l6")));
         Assert.Equal("Please Enter All Data Against ITI", Alert(no, ("ddlQualDetailsITI", "Select")));
         Assert.Equal("Enter HSSLC % of Marks", Alert(no, ("txtPerMarksHSSLC", "")));
         Assert.Equal("Please Enter HSSLC Year of Passing Greater Year Than HSLC", Alert(no, ("txtYrPassHSSLC", "2015")));
+        Assert.Equal("Please Enter HSSLC Year of Passing Greater Year Than HSLC", Alert(no, ("txtYrPassHSSLC", "20l8")));
         Assert.Equal("Please Enter Essential Qualification Year of Passing Greater Year Than HSSLC", Alert(no, ("txtYrPassDegree", "2017")));
+        Assert.Equal("Please Enter Essential Qualification Year of Passing Greater Year Than HSSLC", Alert(no, ("txtYrPassDegree", "202l")));
         Assert.Equal("Please certify that you fulfil the Qualification Criteria", Alert(no, ("rbtnQualification", "N")));
         Assert.Equal("For Diploma holders pass out year of the qualifying examination should not be more than 3 years old i.e. 2021 to 2023",
             Alert(no, ("ddlQualDetailsDegree", "Diploma-Mechanical"), ("txtYrPassDegree", "2019")));
@@ -56,7 +59,27 @@ public class EducationTests
     {
         using var browser = new Browser();
         string mobile = Db.NewMobile();
-        var page = Education.Save(browser, PersonalDetails.Save(browser, Applicant.SignIn(browser, mobile)));
+        var personal = PersonalDetails.Save(browser, Applicant.SignIn(browser, mobile));
+        (string, string)[] With(string field, string value) => Education.Welder.Select(a => a.Item1 == field ? (field, value) : a).ToArray();
+
+        var percent = Education.Save(browser, personal, With("txtPerMarksHSSLC", "65.5%"));
+        Assert.StartsWith("Insert Error:", percent.Alerts.Single());
+        Assert.True(percent.Has("btnSAVENEXT2"));
+        Assert.False(percent.Has("btnCR"));
+        WebPage refused;
+        try
+        {
+            Db.Scalar("ALTER TABLE qualification ADD CONSTRAINT refuse_board CHECK (university <> 'Refused Board')");
+            refused = Education.Save(browser, personal, With("txtUniversityHSLC", "Refused Board"));
+        }
+        finally
+        {
+            Db.Scalar("ALTER TABLE qualification DROP CONSTRAINT refuse_board");
+        }
+        Assert.StartsWith("Insert Error:", refused.Alerts.Single());
+        Assert.False(refused.Has("btnCR"));
+
+        var page = Education.Save(browser, personal);
         Assert.StartsWith("Qualification details saved", page.Alerts.Single());
         Assert.True(page.Has("btnCR"));
         Assert.Equal(65.5, Db.Scalar("SELECT percentage FROM qualification q JOIN applicant a USING (enrollmentno) WHERE a.mobileno = @m AND kind = 'HSSLC'", ("m", mobile)));
@@ -89,5 +112,9 @@ public class EducationTests
         Assert.Equal("ITI-Welder", education.Value("ddlQualDetailsITI"));
         Assert.Equal("Graduate", education.Value("ddlQualDetailsDegree"));
         Assert.Equal(1L, Db.Scalar("SELECT count(*) FROM applicant WHERE mobileno = @m", ("m", mobile)));
+
+        using var expired = new Browser();
+        var saved = expired.Click(education, "btnSAVENEXT2", ("rbtnQualification", "Y"));
+        Assert.Contains("Session has been expired.Now page will be redirect to Login Page", saved.Alerts);
     }
 }

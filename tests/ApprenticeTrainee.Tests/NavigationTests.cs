@@ -36,5 +36,8 @@ public class NavigationTests
         var personalAgain = browser.Click(back, "btnBack2");
         Assert.Equal("Asha", personalAgain.Value("txtFirstName"));
         Assert.True(personalAgain.Has("btnNext1"));
+
+        using var expired = new Browser();
+        Assert.Contains("Session has been expired.Now page will be redirect to Login Page", expired.Click(back, "btnBack2").Alerts);
     }
 }

@@ -75,6 +75,10 @@ public class PersonalDetailsTests
             Alert(("rbtnCriteria", "Y"), ("ddlAppliedSeatLocation", "Head Office"), ("ddlProficiencyHindi", "Y")));
         Assert.Equal("Select Date Of Birth", Alert(("rbtnCriteria", "Y"), ("ddlAppliedSeatLocation", "Head Office"), ("ddlProficiencyHindi", "Y"), ("rbtnCaste", "Y")));
 
+        var impossible = browser.Fire(page, "ddlYYYY", ("ddlDD", "31"), ("ddlMM", "2"), ("ddlYYYY", "2000"));
+        Assert.Equal("Date and Month combination is not correct!",
+            browser.Click(impossible, "btnSAVENEXT1", ("rbtnCriteria", "Y"), ("ddlAppliedSeatLocation", "Head Office"), ("ddlProficiencyHindi", "Y"), ("rbtnCaste", "Y")).Alerts.Single());
+
         page = browser.Fire(page, "ddlYYYY", ("ddlDD", "2"), ("ddlMM", "12"), ("ddlYYYY", "2005"));
         Assert.Equal("17 Years ", page.Value("lblYears"));
         Assert.Equal("Date of Birth Cannot be less than 18 Years and greater than 50 Years",
@@ -87,7 +91,22 @@ public class PersonalDetailsTests
     {
         using var browser = new Browser();
         string mobile = Db.NewMobile();
-        var page = PersonalDetails.Save(browser, Applicant.SignIn(browser, mobile));
+        var signedIn = Applicant.SignIn(browser, mobile);
+        WebPage refused;
+        try
+        {
+            Db.Scalar("ALTER TABLE applicant ADD CONSTRAINT refuse_legal CHECK (postapplied <> 'Apprentice-Legal')");
+            refused = PersonalDetails.Save(browser, signedIn, "Apprentice-Legal");
+        }
+        finally
+        {
+            Db.Scalar("ALTER TABLE applicant DROP CONSTRAINT refuse_legal");
+        }
+        Assert.StartsWith("Insert Error:", refused.Value("lblSubmitMessage"));
+        Assert.True(refused.Has("btnSAVENEXT1"));
+        Assert.False(refused.Has("ddlStudy"));
+
+        var page = PersonalDetails.Save(browser, signedIn);
         int number = (int)Db.Scalar("SELECT enrollmentno FROM applicant WHERE mobileno = @m", ("m", mobile));
         Assert.Contains(number.ToString(), page.Alerts.Single());
         Assert.True(page.Has("ddlStudy"));

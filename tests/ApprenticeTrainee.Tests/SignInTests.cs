@@ -32,6 +32,7 @@ public class SignInTests
         Assert.Equal("Enter Mobile Number..!!", browser.Click(form, "btnSendOTP", ("txtEmail", "a@example.com")).Alerts.Single());
         Assert.Equal("Enter Email ID..!!", browser.Click(form, "btnSendOTP", ("txtMobile", mobile)).Alerts.Single());
         Assert.Equal("Please Enter Valid Mobile No.", browser.Click(form, "btnSendOTP", ("txtMobile", "98765"), ("txtEmail", "a@example.com")).Alerts.Single());
+        Assert.Equal("Please Enter Valid Mobile No.", browser.Click(form, "btnSendOTP", ("txtMobile", mobile + "1"), ("txtEmail", "a@example.com")).Alerts.Single());
         Assert.Null(Db.LatestOtp(mobile));
 
         var sent = browser.Click(form, "btnSendOTP", ("txtMobile", mobile), ("txtEmail", "a@example.com"));
@@ -78,6 +79,7 @@ public class SignInTests
         var form = Applicant.OpenForm(browser);
         var sent = browser.Click(form, "btnSendOTP", ("txtMobile", mobile), ("txtEmail", "a@example.com"));
         Assert.Equal("Enter OTP..!!", browser.Click(sent, "btnProceed").Alerts.Single());
+        Assert.Equal("Invallid Captcha.Please Check Again..!!", browser.Click(sent, "btnProceed", ("txtOTP", Db.LatestOtp(mobile)), ("txtCaptcha", "")).Alerts.Single());
 
         string captcha = browser.SolveCaptcha(sent);
         var wrongCaptcha = browser.Click(sent, "btnProceed", ("txtOTP", Db.LatestOtp(mobile)), ("txtCaptcha", (int.Parse(captcha) + 1).ToString()));

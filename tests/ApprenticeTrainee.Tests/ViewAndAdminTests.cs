@@ -53,6 +53,8 @@ public class ViewAndAdminTests
         Assert.Equal("Enter Mobile Number..!!", browser.Click(login, "btnSendOTP", ("txtEmail", "admin@example.com")).Alerts.Single());
         Assert.Equal("Enter Email ID..!!", browser.Click(login, "btnSendOTP", ("txtMobile", Db.NewMobile())).Alerts.Single());
         Assert.Equal("Enter OTP..!!", browser.Click(login, "btnProceed", ("txtMobile", Db.NewMobile()), ("txtEmail", "admin@example.com")).Alerts.Single());
+        Assert.Equal("Invallid Captcha.Please Check Again..!!",
+            browser.Click(login, "btnProceed", ("txtMobile", Db.NewMobile()), ("txtEmail", "admin@example.com"), ("txtOTP", "123456"), ("txtCaptcha", "")).Alerts.Single());
 
         var refused = AdminSignIn(browser, Db.NewMobile());
         Assert.Equal("AdminLogin.aspx", refused.Path);
@@ -73,6 +75,7 @@ public class ViewAndAdminTests
         Assert.Equal("EnrollmentNoEntry.aspx", entry.Path);
         Assert.Equal("Enter Enrollment No", browser.Click(entry, "btnShow").Alerts.Single());
         Assert.Equal("Enrollment No Not Found", browser.Click(entry, "btnShow", ("txtEnrollmentNo", "999999")).Alerts.Single());
+        Assert.Equal("Enrollment No Not Found", browser.Click(entry, "btnShow", ("txtEnrollmentNo", "23OO01")).Alerts.Single());
 
         var view = browser.Click(entry, "btnShow", ("txtEnrollmentNo", EnrollmentNo(mobile).ToString()));
         Assert.Equal("ApplicationFormView.aspx", view.Path);
