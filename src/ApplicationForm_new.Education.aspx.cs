@@ -454,7 +454,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                         }
 						// The year of passing is compared with the server clock's year, so a
 						// degree year one above that is rejected.
-						int currentYear = Convert.ToInt32(DateTime.Now.Year.ToString());
+						int currentYear = DateTime.Now.Year;
 
                         if (Convert.ToInt32(txtYrPassDegree.Text.Trim()) > currentYear)
                         {

@@ -244,7 +244,6 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     // Exactly ten characters pass, the size of the @MobileNo parameter.
                     if (txtMobile.Text.Trim().Length == 10)
                     {
-                        string mb = txtMobile.Text.Trim();
                         string generator = GenerateOtp();
 
                         SaveUserInformation(generator);
@@ -277,7 +276,6 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     /// <param name="OTP"></param>
     private void SaveUserInformation(string OTP)
     {
-        string Order = Convert.ToString(this.ViewState["Order"]);
         if (txtMobile.Text != "")
         {
             SqlConnection con = new SqlConnection(connectionString1);
@@ -356,7 +354,6 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     
                     if (txtMobile.Text.Trim().Length == 10)
                     {
-                        string mb = txtMobile.Text;
                         string generator = GenerateOtp();
                         ResendOTP(generator);
                         
@@ -378,7 +375,6 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     }
     private void ResendOTP(string OTP)
     {
-        string Order = Convert.ToString(this.ViewState["Order"]);
         if (txtMobile.Text != "")
         {
             SqlConnection con = new SqlConnection(connectionString1);
@@ -672,12 +668,12 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                         // Convert.ToString never returns null, so only the empty-string test can
                         // be true. Response.Write emits the redirect script ahead of the page
                         // markup.
-                        if (Convert.ToString(Session["UserClick"]).Trim() == "" || (object)Convert.ToString(Session["UserClick"]).Trim() == null)
+                        if (Convert.ToString(Session["UserClick"]).Trim() == "" || Convert.ToString(Session["UserClick"]).Trim() == null)
                         {
                             Response.Write("<script>alert('Session has been expired.Now page will be redirect to Login Page');  location.href='AppForm_new.aspx'; </script>");
                         }
 
-                        if (Convert.ToString(Session["AppStatus"]).Trim() == "" || (object)Convert.ToString(Session["AppStatus"]).Trim() == null)
+                        if (Convert.ToString(Session["AppStatus"]).Trim() == "" || Convert.ToString(Session["AppStatus"]).Trim() == null)
                         {
                             Response.Write("<script>alert('Session has been expired.Now page will be redirect to Login Page');  location.href='AppForm_new.aspx'; </script>");
                         }

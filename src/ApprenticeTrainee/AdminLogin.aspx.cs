@@ -65,7 +65,6 @@ namespace ApprenticeTrainee
                     {
                         if (txtMobile.Text.Trim().Length == 10)
                         {
-                            string MNO = txtMobile.Text.Trim();
                             string OTP = GenerateOTP();
                             SaveUserInformation(OTP);
                         }
@@ -86,7 +85,6 @@ namespace ApprenticeTrainee
 
         private void SaveUserInformation(string OTP)
         {
-            string MID = System.Convert.ToString(this.ViewState["Order"]);
             if (txtMobile.Text != "")
             {
                 SqlConnection con = new SqlConnection(connectionString1);
@@ -154,7 +152,6 @@ namespace ApprenticeTrainee
                     {
                         if (txtMobile.Text.Trim().Length == 10)
                         {
-                            string MNO = txtMobile.Text;
                             string OTP = GenerateOTP();
                             ResendOTP(OTP);
                         }
@@ -213,7 +210,6 @@ namespace ApprenticeTrainee
                     {
                         con.Open();
                         cmd.ExecuteNonQuery();
-                        string Success = psuccess.Value.ToString();
                         if (System.Convert.ToInt32(psuccess.Value) == 0)
                         {
                             Session["MobileNoLoginAdmin"] = txtMobile.Text.Trim();
@@ -249,7 +245,6 @@ namespace ApprenticeTrainee
 
         private void ResendOTP(string OTP)
         {
-            string MID = System.Convert.ToString(this.ViewState["Order"]);
             if (txtMobile.Text != "")
             {
                 SqlConnection con = new SqlConnection(connectionString1);
