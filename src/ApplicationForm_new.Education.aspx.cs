@@ -513,15 +513,15 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     else
                     {
 
-                        string stringDegreeHSSLC = ddlQualDetailsDegree.SelectedValue.ToString();
-                        string stringDegreeHSSLC1 = txtYrPassDegree.Text.Trim();
+                        string degreeQualification = ddlQualDetailsDegree.SelectedValue.ToString();
+                        string degreeYear = txtYrPassDegree.Text.Trim();
 
-                        if (stringDegreeHSSLC.Contains("Diploma"))
+                        if (degreeQualification.Contains("Diploma"))
                         {
                             // Diploma holders may only pass when the degree year is exactly
                             // "2021", "2022" or "2023", compared as trimmed text. A value such as
                             // " 2022" is trimmed first, but "02022" does not match.
-                            if (stringDegreeHSSLC1 != "2021" && stringDegreeHSSLC1 != "2022" && stringDegreeHSSLC1 != "2023")
+                            if (degreeYear != "2021" && degreeYear != "2022" && degreeYear != "2023")
                             {
                                 ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "showalert", "alert('For Diploma holders pass out year of the qualifying examination should not be more than 3 years old i.e. 2021 to 2023')", true);
 

@@ -27,9 +27,9 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
         // "N" means upload is refused. SubmittedOtNot also returns "N" when the query finds no row
         // or fails, so a database error blocks the upload rather than allowing it.
-        string res = SubmittedOtNot();
+        string uploadAllow = SubmittedOtNot();
 
-        if (res == "N")
+        if (uploadAllow == "N")
         {
 
             ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('Cannot Upload. Application Already Submitted;')", true);
@@ -52,7 +52,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 else
                 {
 
-                    byte[] PhotoFileData;
+                    byte[] data;
 
                     // FileContent may already be a MemoryStream, in which case it is used directly
                     // instead of being copied. ToArray returns the whole buffer whatever the
@@ -66,13 +66,13 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                             memoryStream = new MemoryStream();
                             inputStream.CopyTo(memoryStream);
                         }
-                        PhotoFileData = memoryStream.ToArray();
+                        data = memoryStream.ToArray();
                     }
                     // The type is decided from the bytes and the file name together, not from the
                     // extension alone. A renamed non-JPEG should therefore fail here before the
                     // extension test further down.
-                    string Mimity = MIMECheck.GetMimeType(PhotoFileData, FUSignature.FileName);
-                    if (Mimity != "image/jpeg")
+                    string filetype = MIMECheck.GetMimeType(data, FUSignature.FileName);
+                    if (filetype != "image/jpeg")
                     {
                         ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('Please Upload jpg Only')", true);
                         MultiView1.ActiveViewIndex = 4;
@@ -80,15 +80,15 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     else
                     {
 
-                        nClamAVFileScan options = new nClamAVFileScan();
+                        nClamAVFileScan fileScan = new nClamAVFileScan();
 
-                        String res1 = options.vscanfile(PhotoFileData).e_vresult.ToString();
+                        string n_vresult = fileScan.vscanfile(data).e_vresult.ToString();
 
-                        String res2 = options.vscanfile(PhotoFileData).e_vresultval.ToString();
+                        string n_vresultval = fileScan.vscanfile(data).e_vresultval.ToString();
 
                         // Only e_vresultval decides the outcome. Any value other than "1" is
                         // treated as infected, including a failed scan.
-                        if (res2 != "1")
+                        if (n_vresultval != "1")
                         {
                             ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('Unable to upload. Virus infected file')", true);
                             MultiView1.ActiveViewIndex = 4;
@@ -98,8 +98,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                         {
                             // The extension must also be exactly ".jpg" in any case. ".jpeg" is
                             // rejected even if its content passed the type check.
-                            var typecheck = Path.GetExtension(FUSignature.PostedFile.FileName);
-                            switch (typecheck.ToLower())
+                            var fileext = Path.GetExtension(FUSignature.PostedFile.FileName);
+                            switch (fileext.ToLower())
                             {
                                 case ".jpg":
                                     break;
@@ -120,8 +120,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
                             // The file name is fixed per enrolment, so a new upload overwrites the
                             // previous signature.
-                            string filenames = Session["Eno"].ToString() + "SIG.jpg";
-                            File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filenames, PhotoFileData);
+                            string filename = Session["Eno"].ToString() + "SIG.jpg";
+                            File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filename, data);
                             lblmsg.Text = "";
                             ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "showalert", "alert('Signature Succesfully Uploaded.')", true);
                             GetSig();

@@ -16,8 +16,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     {
         // SubmittedOtNot is checked before any document check, so a result of "N" stops the submit
         // here and the procedure is never called again for an application already submitted.
-        string policystat = SubmittedOtNot();
-        if (policystat == "N")
+        string uploadAllow = SubmittedOtNot();
+        if (uploadAllow == "N")
         {
             // This alert uses RegisterStartupScript, while the checks below use
             // RegisterClientScriptBlock. A startup script runs after the page elements have

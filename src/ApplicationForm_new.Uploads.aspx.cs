@@ -232,8 +232,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
         // "N" from SubmittedOtNot means the application is already submitted. In that case the
         // handler only warns and never reads or writes any file.
-        string Msg = SubmittedOtNot();
-        if (Msg == "N")
+        string uploadAllow = SubmittedOtNot();
+        if (uploadAllow == "N")
         {
             // This uses the same "showalert" key as the success alerts, so only one alert is
             // emitted per request.
@@ -289,12 +289,12 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 }
 
                 //Scanning the attachment for virus
-                nClamAVFileScan varrsobj = new nClamAVFileScan();
+                nClamAVFileScan fileScan = new nClamAVFileScan();
 
                 // Only the e_vresultval result decides the outcome below. The scan is called once
                 // here and once on the next line, so the scanner runs twice on the same bytes.
-                string n_vresult = varrsobj.vscanfile(data).e_vresult.ToString();
-                string n_vresultval = varrsobj.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
+                string n_vresult = fileScan.vscanfile(data).e_vresult.ToString();
+                string n_vresultval = fileScan.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
 
                 // Any result other than "1" rejects the upload. The file is written to disk only
                 // after this check passes.
@@ -326,9 +326,9 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
                 }
 
-                // fcheck and Session["Eno"] are the same value, so the folder checked and the
+                // foldername and Session["Eno"] are the same value, so the folder checked and the
                 // folder written to always match.
-                string fcheck = Session["Eno"].ToString();
+                string foldername = Session["Eno"].ToString();
                 // The folder is created on first upload. CreateDirectory does nothing if the
                 // folder already exists, so the Exists check only skips that call.
                 if (!Directory.Exists("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString()))
@@ -339,7 +339,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 // The name is fixed per applicant and document type. For example, enrolment 1234
                 // gives 1234AGE.pdf, so a new upload overwrites the earlier one instead of adding
                 // a file.
-                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -367,8 +367,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     protected void btnEducation_Click(object sender, EventArgs e)
     {
 
-        string Msg = SubmittedOtNot();
-        if (Msg == "N")
+        string uploadAllow = SubmittedOtNot();
+        if (uploadAllow == "N")
         {
             ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('Cannot Upload. Application Already Submitted;')", true);
 
@@ -411,10 +411,10 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 }
 
                 //Scanning the attachment for virus
-                nClamAVFileScan varrsobj = new nClamAVFileScan();
+                nClamAVFileScan fileScan = new nClamAVFileScan();
 
-                string n_vresult = varrsobj.vscanfile(data).e_vresult.ToString();
-                string n_vresultval = varrsobj.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
+                string n_vresult = fileScan.vscanfile(data).e_vresult.ToString();
+                string n_vresultval = fileScan.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
 
                 if (n_vresultval != "1")
                 {
@@ -441,13 +441,13 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
                 }
 
-                string fcheck = Session["Eno"].ToString();
+                string foldername = Session["Eno"].ToString();
                 if (!Directory.Exists("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString()))
                 {
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "EDUCATION.pdf";
-                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -468,8 +468,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     protected void btnMarksheet_Click(object sender, EventArgs e)
     {
 
-        string Msg = SubmittedOtNot();
-        if (Msg == "N")
+        string uploadAllow = SubmittedOtNot();
+        if (uploadAllow == "N")
         {
             ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('Cannot Upload. Application Already Submitted;')", true);
 
@@ -511,10 +511,10 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 }
 
                 //Scanning the attachment for virus
-                nClamAVFileScan varrsobj = new nClamAVFileScan();
+                nClamAVFileScan fileScan = new nClamAVFileScan();
 
-                string n_vresult = varrsobj.vscanfile(data).e_vresult.ToString();
-                string n_vresultval = varrsobj.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
+                string n_vresult = fileScan.vscanfile(data).e_vresult.ToString();
+                string n_vresultval = fileScan.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
 
                 if (n_vresultval != "1")
                 {
@@ -541,13 +541,13 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
                 }
 
-                string fcheck = Session["Eno"].ToString();
+                string foldername = Session["Eno"].ToString();
                 if (!Directory.Exists("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString()))
                 {
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "MARKSHEET.pdf";
-                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -570,8 +570,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     protected void btnCaste_Click(object sender, EventArgs e)
     {
 
-        string Msg = SubmittedOtNot();
-        if (Msg == "N")
+        string uploadAllow = SubmittedOtNot();
+        if (uploadAllow == "N")
         {
             ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('Cannot Upload. Application Already Submitted;')", true);
 
@@ -613,10 +613,10 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 }
 
                 //Scanning the attachment for virus
-                nClamAVFileScan varrsobj = new nClamAVFileScan();
+                nClamAVFileScan fileScan = new nClamAVFileScan();
 
-                string n_vresult = varrsobj.vscanfile(data).e_vresult.ToString();
-                string n_vresultval = varrsobj.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
+                string n_vresult = fileScan.vscanfile(data).e_vresult.ToString();
+                string n_vresultval = fileScan.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
 
                 if (n_vresultval != "1")
                 {
@@ -643,13 +643,13 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
                 }
 
-                string fcheck = Session["Eno"].ToString();
+                string foldername = Session["Eno"].ToString();
                 if (!Directory.Exists("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString()))
                 {
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "CASTE.pdf";
-                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -671,8 +671,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     protected void btnRegdCertificate_Click(object sender, EventArgs e)
     {
 
-        string Msg = SubmittedOtNot();
-        if (Msg == "N")
+        string uploadAllow = SubmittedOtNot();
+        if (uploadAllow == "N")
         {
             ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('Cannot Upload. Application Already Submitted;')", true);
 
@@ -714,10 +714,10 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 }
 
                 //Scanning the attachment for virus
-                nClamAVFileScan varrsobj = new nClamAVFileScan();
+                nClamAVFileScan fileScan = new nClamAVFileScan();
 
-                string n_vresult = varrsobj.vscanfile(data).e_vresult.ToString();
-                string n_vresultval = varrsobj.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
+                string n_vresult = fileScan.vscanfile(data).e_vresult.ToString();
+                string n_vresultval = fileScan.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
 
                 if (n_vresultval != "1")
                 {
@@ -744,13 +744,13 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
                 }
 
-                string fcheck = Session["Eno"].ToString();
+                string foldername = Session["Eno"].ToString();
                 if (!Directory.Exists("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString()))
                 {
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "REGDCERTIFICATE.pdf";
-                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -773,8 +773,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     protected void btnAddressProof_Click(object sender, EventArgs e)
     {
 
-        string Msg = SubmittedOtNot();
-        if (Msg == "N")
+        string uploadAllow = SubmittedOtNot();
+        if (uploadAllow == "N")
         {
             ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('Cannot Upload. Application Already Submitted;')", true);
 
@@ -816,10 +816,10 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                 }
 
                 //Scanning the attachment for virus
-                nClamAVFileScan varrsobj = new nClamAVFileScan();
+                nClamAVFileScan fileScan = new nClamAVFileScan();
 
-                string n_vresult = varrsobj.vscanfile(data).e_vresult.ToString();
-                string n_vresultval = varrsobj.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
+                string n_vresult = fileScan.vscanfile(data).e_vresult.ToString();
+                string n_vresultval = fileScan.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
 
                 if (n_vresultval != "1")
                 {
@@ -846,13 +846,13 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
                 }
 
-                string fcheck = Session["Eno"].ToString();
+                string foldername = Session["Eno"].ToString();
                 if (!Directory.Exists("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString()))
                 {
                     Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
                 }
                 string filename = Session["Eno"].ToString() + "ADDRESSPROOF.pdf";
-                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
+                File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filename, data);
 
                 lblmsg.Text = "";
 
@@ -875,8 +875,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     protected void btnPhoto_Click(object sender, EventArgs e)
     {
 
-        string Msg = SubmittedOtNot();
-        if (Msg == "N")
+        string uploadAllow = SubmittedOtNot();
+        if (uploadAllow == "N")
         {
             ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('Cannot Upload. Application Already Submitted;')", true);
 
@@ -922,12 +922,12 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                     else
                     {
                         //Scanning the attachment for virus
-                        nClamAVFileScan varrsobj = new nClamAVFileScan();
+                        nClamAVFileScan fileScan = new nClamAVFileScan();
 
-                        string n_vresult = varrsobj.vscanfile(data).e_vresult.ToString();
+                        string n_vresult = fileScan.vscanfile(data).e_vresult.ToString();
                         // As in the PDF handlers, the scan runs twice, and only the e_vresultval
                         // of the second call is used.
-                        string n_vresultval = varrsobj.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
+                        string n_vresultval = fileScan.vscanfile(data).e_vresultval.ToString(); //Virus Scan Result 1 for OK 0 for Found
 
                         if (n_vresultval != "1")
                         {
@@ -958,7 +958,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
                             }
 
-                            string fcheck = Session["Eno"].ToString();
+                            string foldername = Session["Eno"].ToString();
                             if (!Directory.Exists("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString()))
                             {
                                 Directory.CreateDirectory("D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString());
@@ -966,7 +966,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
                             string filename = Session["Eno"].ToString() + "PHOTO.jpg";
                             // This replaces any earlier photo for the same enrolment number.
                             // GetPhoto then reads the file back from this same path.
-                            File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + fcheck + "/" + filename, data);
+                            File.WriteAllBytes("D:/APPRENTICESHIP2023D/" + foldername + "/" + filename, data);
 
                             lblmsg.Text = "";
 
