@@ -160,8 +160,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
 
     /// <summary>
     /// Rebuilds the school list from scratch on every call. The placeholder with value "0" is
-    /// always at index 0, which callers rely on to reset the selection. A SqlException is swallowed
-    /// and leaves only the placeholder.
+    /// always at index 0, which callers rely on to reset the selection. A SqlException is shown as
+    /// an alert and leaves only the placeholder.
     /// </summary>
     private void GetSchoolName()
     {

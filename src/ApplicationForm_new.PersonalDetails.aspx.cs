@@ -485,9 +485,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
         cmd1.Parameters.Add(new SqlParameter("@PhCh", SqlDbType.VarChar, 50));
         cmd1.Parameters["@PhCh"].Value = rbPhysicallychallenged.SelectedValue.ToString();
         cmd1.Parameters.Add(new SqlParameter("@Disability", SqlDbType.VarChar, 15));
-        // phydisablle_status is only set by the physically challenged radio handler. On the YES
-        // branch, it holds the dropdown value at the moment the list was rebuilt, so that value is
-        // "-Select-".
+        // phydisablle_status is set in Page_Load from the posted choice: "Not Applicable" for NO,
+        // the chosen disability for YES.
         cmd1.Parameters["@Disability"].Value = phydisablle_status;
         cmd1.Parameters.Add(new SqlParameter("@AddCorr1", SqlDbType.VarChar, 50));
         cmd1.Parameters["@AddCorr1"].Value = txtAddressCorres1.Text;

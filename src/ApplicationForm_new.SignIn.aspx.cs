@@ -217,7 +217,7 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Checks that mobile and email are present and that the mobile has at least 10 characters,
+    /// Checks that mobile and email are present and that the mobile has exactly 10 characters,
     /// then creates an OTP and stores it through SaveUserInformation. Only SqlException is caught;
     /// it is shown in lblmsg.
     /// </summary>

@@ -147,8 +147,8 @@ public partial class ApplicationForm_new : System.Web.UI.Page
     }
     private void GetSig()
     {
-        // The signature is read from the same applicant folder. No upload handler shown here
-        // writes the SIG.jpg file.
+        // The signature is read from the same applicant folder, where btnSignature_Click writes
+        // the SIG.jpg file.
         string strPath = "D:/APPRENTICESHIP2023D/" + Session["Eno"].ToString() + "/" + Session["Eno"].ToString() + "SIG.jpg";
         if (File.Exists(strPath))
         {
